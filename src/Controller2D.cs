@@ -68,12 +68,12 @@ public class Controller2D : MonoBehaviour
     }
 
 
-    // Casts rayCount rays from start to end along direction, at least the skin long, and cuts move
-    // short at the nearest hit.
+    // Casts rayCount rays from start to end along direction, reaching a skin past the move so that
+    // a body resting a skin away still touches, and cuts move short at the nearest hit.
     private RaycastHit2D Cast(Vector2 start, Vector2 end, Vector2 direction, ref float move)
     {
         RaycastHit2D nearest = new RaycastHit2D();
-        float length = Mathf.Abs(move) + skinWidth;
+        float length = Mathf.Abs(move) + 2 * skinWidth;
         for (int i = 0; i < rayCount; i++)
         {
             Vector2 origin = start + (end - start) * (i / (rayCount - 1.0f));
@@ -86,7 +86,7 @@ public class Controller2D : MonoBehaviour
         }
         if (nearest)
         {
-            move = (length - skinWidth) * (direction.x + direction.y); //direction is a unit axis
+            move = Mathf.Min(Mathf.Abs(move), length - skinWidth) * (direction.x + direction.y); //direction is a unit axis
         }
         return nearest;
     }

@@ -85,6 +85,7 @@ namespace UnityEngine
         public static float Pow(float f, float p) => MathF.Pow(f, p);
         public static float Abs(float f) => MathF.Abs(f);
         public static float Sign(float f) => f >= 0 ? 1 : -1;
+        public static float Min(float a, float b) => MathF.Min(a, b);
 
         // Critically damped spring towards target over this frame's deltaTime.
         public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
