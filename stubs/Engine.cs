@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float ScreenWidth = 1280, ScreenHeight = 720;
+        internal const float ScreenWidth = 1280, ScreenHeight = 720;
 
         internal static readonly List<GameObject> roots = new();
         internal static readonly HashSet<KeyCode> held = new(), down = new(), up = new();
