@@ -1,5 +1,6 @@
 // The host's part: loads the menu scene and drives frames from typed commands, one a line.
 using System;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -53,7 +54,7 @@ public static class Program
                 Engine.Mouse(float.Parse(words[1]), float.Parse(words[2]));
                 break;
             case "call":
-                Call(words[1]);
+                Call(words[1], words.Skip(2).Select(float.Parse).ToArray());
                 break;
             case "show":
                 Console.WriteLine($"{Engine.SceneName}, frame {Time.frameCount}, time scale {Time.timeScale}");
@@ -67,16 +68,18 @@ public static class Program
 
     static bool Key(string name, out KeyCode key) => Enum.TryParse(name, out key) && Enum.IsDefined(key);
 
-    // Calls a public method with no arguments on the scene's component of that type, as a UI button would.
-    static void Call(string target)
+    // Calls a public method on the scene's component of that type, as a UI button would; with X Y
+    // it passes that world point as the method's one Vector2.
+    static void Call(string target, float[] point)
     {
         var parts = target.Split('.');
+        var arguments = point.Length == 2 ? new object[] { new Vector2(point[0], point[1]) } : new object[0];
         foreach (var root in Engine.Roots)
         {
             var component = Find(root.transform, parts[0]);
-            var method = component?.GetType().GetMethod(parts[1], Type.EmptyTypes);
+            var method = component?.GetType().GetMethod(parts[1], arguments.Select(a => a.GetType()).ToArray());
             if (method == null) continue;
-            method.Invoke(component, null);
+            method.Invoke(component, arguments);
             return;
         }
         Console.WriteLine($"no {target} in the scene");
