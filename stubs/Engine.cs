@@ -78,7 +78,6 @@ namespace UnityEngine
             Time.deltaTime = Time.timeScale / 60f;
             time += Time.deltaTime;
             unscaledTime += 1 / 60.0;
-            foreach (var root in roots.ToList()) Wake(root);
             foreach (var behaviour in Behaviours())
                 if (!behaviour.started && behaviour.gameObject.activeInHierarchy)
                 {
