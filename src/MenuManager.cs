@@ -10,6 +10,7 @@ public class MenuManager : MonoBehaviour
     [SerializeField] private GameObject credits; //credits gameobj
 
     private bool starting;
+    private bool loading;
     private bool showCredits;
 
 
@@ -44,8 +45,9 @@ public class MenuManager : MonoBehaviour
         }
         else
         {
-            if (logoPanel.faded) //on the intro fading, when ready, load the game scene
+            if (logoPanel.faded && !loading) //on the intro fading, when ready, load the game scene once
             {
+                loading = true;
                 SceneManager.LoadSceneAsync("GameScene");
             }
         }
