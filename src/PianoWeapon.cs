@@ -7,7 +7,8 @@ public class PianoWeapon : MusicalWeapon
     protected override void PlayNote()
     {
         //fucntion to play the note
-        for (int i = 0; i < UnityEngine.Random.Range(7, 10); i++)
+        int notes = UnityEngine.Random.Range(7, 10);
+        for (int i = 0; i < notes; i++)
         {
             audioSource.clip = shotAudio;
             audioSource.pitch = tempPitch; //apply tempo
