@@ -16,11 +16,11 @@ public class PianoWeapon : MusicalWeapon
 
             //set up the bullet
             GameObject bull = Instantiate(bullet, transform.position, transform.rotation);
-            float dvrgc = 2.2f;
+            float divergence = 2.2f;
             Vector2 randomDirection = (Vector2)(cam.ScreenToWorldPoint(Input.mousePosition) - transform.position); //cursor direction
             // Jitter is added before normalising, so it bends the aim more when the cursor is
             // close.
-            randomDirection += new Vector2(UnityEngine.Random.Range(-dvrgc, dvrgc), UnityEngine.Random.Range(-dvrgc, dvrgc)); //some diveragence jitter on the aim
+            randomDirection += new Vector2(UnityEngine.Random.Range(-divergence, divergence), UnityEngine.Random.Range(-divergence, divergence)); //some diveragence jitter on the aim
             randomDirection = randomDirection.normalized;
 
             // Each note's force is scaled by a factor from 0.7 to 1.3.
