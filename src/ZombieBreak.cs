@@ -4,7 +4,7 @@ public class ZombieBreak : MonoBehaviour {
     bool onBarrier = false;
     BarrierBehaviour barrier;
 
-    Controller2D trController;
+    Controller2D controller;
 
     public bool OnBarrier {
         set { onBarrier = value; }
@@ -15,7 +15,7 @@ public class ZombieBreak : MonoBehaviour {
     }
 
     void Start() {
-        trController = GetComponent<Controller2D>();
+        controller = GetComponent<Controller2D>();
     }
 
     /// <summary>
@@ -23,13 +23,13 @@ public class ZombieBreak : MonoBehaviour {
     /// contact.
     /// </summary>
     void Update() {
-        if(trController.Collisions.left || trController.Collisions.right) {
+        if(controller.Collisions.left || controller.Collisions.right) {
             if (onBarrier == false) {
                 onBarrier = true;
-                barrier = trController.HitCollider.gameObject.GetComponent<BarrierBehaviour>();
+                barrier = controller.HitCollider.gameObject.GetComponent<BarrierBehaviour>();
                 barrier.Mult++;
             }
-        } else if (!trController.Collisions.left || !trController.Collisions.right) {
+        } else if (!controller.Collisions.left || !controller.Collisions.right) {
             if (onBarrier) onBarrier = false;
         }
     }
