@@ -18,7 +18,7 @@ public class PauseNavigation : MonoBehaviour
     GameObject quitPanel;
 
     bool paused = false;
-    bool deafeated = false;
+    bool defeated = false;
 
     /// <summary>
     /// The scene opens paused with time frozen, so the first Escape press resumes play rather than
@@ -29,14 +29,14 @@ public class PauseNavigation : MonoBehaviour
         paused = true;
         Time.timeScale = 0;
 
-        deafeated = false;
+        defeated = false;
     }
 	/// <summary>
 	/// Escape toggles pause only until a restart begins; after that the key is ignored.
 	/// </summary>
 	void Update ()
     {
-	    if(!deafeated && Input.GetKeyDown(KeyCode.Escape)) {
+	    if(!defeated && Input.GetKeyDown(KeyCode.Escape)) {
             if (paused) ReturnToGame();
             else PauseGame();
         }
@@ -80,7 +80,7 @@ public class PauseNavigation : MonoBehaviour
         quitPanel.SetActive(true);
     }
     public void RestartLevel() {
-        deafeated = true;
+        defeated = true;
         SceneManager.LoadSceneAsync("GameScene");
     }
 }
