@@ -100,7 +100,7 @@ public class MusicalWeapon : Pickup
 
         //set the paramemters of the bullet
         currentBullet = Instantiate(bullet, transform.position, transform.rotation);
-        Vector2 aimDirection = (Vector2)(cam.ScreenToWorldPoint(Input.mousePosition) - transform.position); //cursor direction towards cursor
+        Vector2 aimDirection = cam.ScreenToWorldPoint(Input.mousePosition) - transform.position; //cursor direction towards cursor
         aimDirection = aimDirection.normalized;
 
         // Relative force acts on the bullet's local axes, which start at this weapon's rotation.

@@ -17,7 +17,7 @@ public class PianoWeapon : MusicalWeapon
             //set up the bullet
             GameObject bull = Instantiate(bullet, transform.position, transform.rotation);
             float divergence = 2.2f;
-            Vector2 randomDirection = (Vector2)(cam.ScreenToWorldPoint(Input.mousePosition) - transform.position); //cursor direction
+            Vector2 randomDirection = cam.ScreenToWorldPoint(Input.mousePosition) - transform.position; //cursor direction
             // Jitter is added before normalising, so it bends the aim more when the cursor is
             // close.
             randomDirection += new Vector2(UnityEngine.Random.Range(-divergence, divergence), UnityEngine.Random.Range(-divergence, divergence)); //some diveragence jitter on the aim

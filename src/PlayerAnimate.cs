@@ -67,7 +67,7 @@ public class PlayerAnimate : MonoBehaviour
         Sprite[] currentAnimation = walkingAnimation;
 
         // The cursor's world position, compared against the player's position below.
-        Vector2 aimDirection = (Vector2)cam.ScreenToWorldPoint(Input.mousePosition);
+        Vector2 aimDirection = cam.ScreenToWorldPoint(Input.mousePosition);
 
         // Unarmed, the player faces the move direction, and zero input keeps the last facing.
         if (holdSlot.childCount == 0) //if no weapon equpip
