@@ -11,13 +11,13 @@ public class ControllerTests
         BoxCollider2D wall = null;
         Engine.Register("Boxes", () =>
         {
-            Scenes.Box(Scenes.Make("Ground", 0, -1, layer: 9), 30, 2, false);
-            Scenes.Box(Scenes.Make("Ceiling", 0, 4, layer: 9), 30, 1, false);
+            Scenes.Box(Scenes.Make("Ground", 0, -1, layer: Scenes.Ground), 30, 2, false);
+            Scenes.Box(Scenes.Make("Ceiling", 0, 4, layer: Scenes.Ground), 30, 1, false);
             wall = Scenes.Box(Scenes.Make("Wall", 3, 1, layer: 10), 1, 2, false);
             Scenes.Box(Scenes.Make("Passed", -3, 1, layer: 11), 1, 2, false);
             var made = Scenes.Make("Body", 0, 2);
             Scenes.Box(made, 1, 1, false);
-            body = Scenes.Set(made.AddComponent<Controller2D>(), ("collisionMask", (LayerMask)(1 << 9 | 1 << 10)));
+            body = Scenes.Set(made.AddComponent<Controller2D>(), ("collisionMask", (LayerMask)(1 << Scenes.Ground | 1 << 10)));
         });
         Engine.Boot("Boxes");
 
