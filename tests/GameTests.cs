@@ -1,11 +1,11 @@
-// One test a job of DESIGN.md's list, with the rules each rests on, through the example's scenes.
+// One test for each thing the game does, with the rules each rests on, through the example's scenes.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests : Play
+public class GameTests : Play
 {
     [Fact]
     public void MenuIntroThenEnterLoadsTheGame()
